@@ -247,14 +247,12 @@ namespace UPNP_RendererPlugin
         /// </summary>
         private int readSetting(string SettingName)
         {
-            int back;
             using (MediaPortal.Profile.Settings xmlreader = new MediaPortal.Profile.Settings(MediaPortal.Configuration.Config.GetFile(MediaPortal.Configuration.Config.Dir.Config, "mediaportal.xml")))
             {
 
                 if (SettingName == "speed")
                 {
-                    back = xmlreader.GetValueAsInt("pictures", "speed", 4);
-                    return back;
+                    return xmlreader.GetValueAsInt("pictures", "speed", 4);
                 }
                 else
                 {
