@@ -256,7 +256,7 @@ namespace UPNP_RendererPlugin
                 }
                 else
                 {
-                    throw new ArgumentException("unknown int parameter: " + SettingName, "original");
+                    throw new ArgumentException("unknown int parameter: " + SettingName, nameof(SettingName));
                 }
             }
         }
