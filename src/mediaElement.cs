@@ -124,11 +124,11 @@ namespace UPNP_RendererPlugin
                 // never fetched.
                 doc.XmlResolver = null;
                 doc.LoadXml(elementMetaData);
-                XmlNamespaceManager nsmw = new XmlNamespaceManager(doc.NameTable);
-                nsmw.AddNamespace("dc", @"http://purl.org/dc/elements/1.1/");
-                nsmw.AddNamespace("upnp", @"urn:schemas-upnp-org:metadata-1-0/upnp/");
-                nsmw.AddNamespace("res", @"urn:schemas-upnp-org:metadata-1-0/DIDL-Lite/");
-                nsmw.AddNamespace("pv", @"http://www.pv.com/pvns/");
+                XmlNamespaceManager namespaceManager = new XmlNamespaceManager(doc.NameTable);
+                namespaceManager.AddNamespace("dc", @"http://purl.org/dc/elements/1.1/");
+                namespaceManager.AddNamespace("upnp", @"urn:schemas-upnp-org:metadata-1-0/upnp/");
+                namespaceManager.AddNamespace("res", @"urn:schemas-upnp-org:metadata-1-0/DIDL-Lite/");
+                namespaceManager.AddNamespace("pv", @"http://www.pv.com/pvns/");
 
                 // Only the first child of the root is read, so any further items in the same DIDL
                 // document are ignored. If the root is empty this is null, and the exception below
@@ -140,21 +140,21 @@ namespace UPNP_RendererPlugin
                 {
                     // GET TYPE FROM OBJECT
                     // urn:schemas-upnp-org:metadata-1-0/upnp/:class = object.item.audioItem
-                    if (item.SelectSingleNode("upnp:class", nsmw) != null)
+                    if (item.SelectSingleNode("upnp:class", namespaceManager) != null)
                     {
                         // The order of these tests decides ties: a class containing both "audio"
                         // and "video" is treated as music. The match is a case-insensitive
                         // substring, so "object.item.videoItem.movie" counts as video. A class
                         // that matches none of the three leaves elementType unchanged.
-                        if (item.SelectSingleNode("upnp:class", nsmw).InnerText.ToLower().Contains("audio"))
+                        if (item.SelectSingleNode("upnp:class", namespaceManager).InnerText.ToLower().Contains("audio"))
                         {
                             elementType = mediaElementType.MUSIC_ELEMENT;
                         }
-                        else if (item.SelectSingleNode("upnp:class", nsmw).InnerText.ToLower().Contains("video"))
+                        else if (item.SelectSingleNode("upnp:class", namespaceManager).InnerText.ToLower().Contains("video"))
                         {
                             elementType = mediaElementType.VIDEO_ELEMENT;
                         }
-                        else if (item.SelectSingleNode("upnp:class", nsmw).InnerText.ToLower().Contains("photo"))
+                        else if (item.SelectSingleNode("upnp:class", namespaceManager).InnerText.ToLower().Contains("photo"))
                         {
                             elementType = mediaElementType.PHOTO_ELEMENT;
                         }
@@ -162,22 +162,22 @@ namespace UPNP_RendererPlugin
 
                     // GET TITLE (NEW)
                     // dc:title = I Won't Let The Sun Go Down
-                    if (item.SelectSingleNode("dc:title", nsmw) != null)
+                    if (item.SelectSingleNode("dc:title", namespaceManager) != null)
                     {
-                        elementTitle = item.SelectSingleNode("dc:title", nsmw).InnerText;
+                        elementTitle = item.SelectSingleNode("dc:title", namespaceManager).InnerText;
                     }
                    
                     // GET YEAR (NEW)
                     // dc:date=2005-08-01
-                    if (item.SelectSingleNode("dc:date", nsmw) != null)
+                    if (item.SelectSingleNode("dc:date", namespaceManager) != null)
                     {
-                        elementDate = item.SelectSingleNode("dc:date", nsmw).InnerText;
+                        elementDate = item.SelectSingleNode("dc:date", namespaceManager).InnerText;
                     }
 
                     // GET ALBUM (NEW)
-                    if (item.SelectSingleNode("upnp:album", nsmw) != null)
+                    if (item.SelectSingleNode("upnp:album", namespaceManager) != null)
                     {
-                        elementAlbum = item.SelectSingleNode("upnp:album", nsmw).InnerText;
+                        elementAlbum = item.SelectSingleNode("upnp:album", namespaceManager).InnerText;
                     }
 
                     return true;
